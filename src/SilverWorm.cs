@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Adds nothing to Worm.
+/// </summary>
+public class SilverWorm : Worm
+{
+}
