@@ -22,15 +22,12 @@ public class Arrow : MonoBehaviour
 
     private void OnTriggerEnter2D(Collider2D collision)
     {
-        // The counter rises on every trigger contact, enemy or not, so walls and pickups also use
-        // up the hit limit.
-        enemiesHit++;
-
+        // Only enemies count toward the hit limit; walls and pickups do not use it up.
         if (collision.CompareTag("Enemy"))
         {
+            enemiesHit++;
             Debug.Log("Enemy hit!");
-            // With hitLimit 3 the arrow passes through two hits and is removed on the third that
-            // lands on an enemy.
+            // With hitLimit 3 the arrow passes through two enemies and is removed on the third.
             if (enemiesHit >= hitLimit) 
             {
                 Destroy(gameObject);

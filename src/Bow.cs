@@ -1,6 +1,5 @@
 using System.Collections;
 using UnityEngine;
-using UnityEngine.TextCore;
 
 
 public class Bow : MonoBehaviour

@@ -1,7 +1,5 @@
 using TMPro;
 using UnityEngine;
-using UnityEngine.TextCore;
-using static UnityEngine.GraphicsBuffer;
 
 public class Enemy : Entity
 {

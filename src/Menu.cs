@@ -4,7 +4,8 @@ using UnityEngine;
 public class Menu : MonoBehaviour
 {
    /// <summary>
-   /// Both methods load by build index, so reordering the build settings changes which scene opens.
+   /// Both methods load by build index: RestartGame the worm selection (1), MainMenu the main menu
+   /// (0); reordering the build settings changes which scene opens.
    /// </summary>
    public void RestartGame()
    {
@@ -13,6 +14,6 @@ public class Menu : MonoBehaviour
 
    public void MainMenu() 
    {
-    SceneManager.LoadScene(1);
+    SceneManager.LoadScene(0);
    }
 }
