@@ -219,11 +219,12 @@ public static class Scenes
     static T Set<T>(T component, params (string field, object value)[] fields) where T : Component
     {
         foreach ((string field, object value) in fields)
-        {
-            Type type = component.GetType();
-            while (type.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly) == null) type = type.BaseType;
-            type.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly).SetValue(component, value);
-        }
+            for (Type type = component.GetType(); ; type = type.BaseType)
+                if (type.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly) is FieldInfo info)
+                {
+                    info.SetValue(component, value);
+                    break;
+                }
         return component;
     }
 }

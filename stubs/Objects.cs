@@ -113,7 +113,7 @@ namespace UnityEngine
         public static GameObject Prefab(string name) => new GameObject(name) { prefab = true };
 
         internal override bool destroyed => dead;
-        public bool activeInHierarchy => activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
+        internal bool activeInHierarchy => activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
         internal GameObject root => transform.parent == null ? this : transform.parent.gameObject.root;
         internal bool inScene => !dead && !root.prefab && activeInHierarchy;
 
@@ -136,7 +136,6 @@ namespace UnityEngine
     {
         public GameObject gameObject { get; internal set; }
         public Transform transform => gameObject.transform;
-        public string tag => gameObject.tag;
         internal override bool destroyed => gameObject.dead;
         public bool CompareTag(string tag) => gameObject.CompareTag(tag);
         public T GetComponent<T>() => gameObject.GetComponent<T>();
@@ -156,7 +155,7 @@ namespace UnityEngine
     /// <summary>A child follows its parent's position and z rotation; scale is its own.</summary>
     public class Transform : Component
     {
-        public Vector3 localPosition;
+        internal Vector3 localPosition;
         internal float angle;
         public Vector3 localScale = new Vector3(1, 1, 1);
         Transform up;

@@ -10,9 +10,8 @@ namespace UnityEngine
     public class Rigidbody2D : Component
     {
         public Vector2 velocity;
-        public float mass = 1;
-        /// <summary>Only impulses are asked for: the velocity changes by force / mass at once.</summary>
-        public void AddForce(Vector2 force, ForceMode2D mode) => velocity += force / mass;
+        /// <summary>Only impulses are asked for: with mass 1 the velocity changes by the force at once.</summary>
+        public void AddForce(Vector2 force, ForceMode2D mode) => velocity += force;
     }
 
     public class Collider2D : Component
