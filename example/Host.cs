@@ -10,7 +10,7 @@ using UnityEngine.UI;
 
 public static class Host
 {
-    public const float FrameTime = 0.02f;
+    const float FrameTime = 0.02f;
     public static TextWriter Screen = Console.Out;
     const string Usage = "Commands: click NAME, press NAME, release NAME, wait SECONDS, key AXIS VALUE, select NAME VALUE, show";
 

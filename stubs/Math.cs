@@ -8,7 +8,7 @@ namespace UnityEngine
         public static Vector2 zero => new Vector2(0, 0);
         public static Vector2 right => new Vector2(1, 0);
         public static Vector2 down => new Vector2(0, -1);
-        public float magnitude => (float)System.Math.Sqrt(x * x + y * y);
+        internal float magnitude => (float)System.Math.Sqrt(x * x + y * y);
         public Vector2 normalized => magnitude > 0 ? this / magnitude : zero;
         public static Vector2 operator +(Vector2 a, Vector2 b) => new Vector2(a.x + b.x, a.y + b.y);
         public static Vector2 operator -(Vector2 a, Vector2 b) => new Vector2(a.x - b.x, a.y - b.y);
@@ -33,8 +33,14 @@ namespace UnityEngine
         public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
         public static Vector3 right => new Vector3(1, 0, 0);
         public static Vector3 left => new Vector3(-1, 0, 0);
-        public float magnitude => (float)System.Math.Sqrt(x * x + y * y + z * z);
-        public Vector3 normalized => magnitude > 0 ? this * (1 / magnitude) : this;
+        public Vector3 normalized
+        {
+            get
+            {
+                float magnitude = (float)System.Math.Sqrt(x * x + y * y + z * z);
+                return magnitude > 0 ? this * (1 / magnitude) : this;
+            }
+        }
         public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
         public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
         public static Vector3 operator *(Vector3 a, float d) => new Vector3(a.x * d, a.y * d, a.z * d);

@@ -42,9 +42,8 @@ namespace UnityEngine
     {
         /// <summary>Unity's own layer names; the host names the game's layers, as the project's
         /// settings would.</summary>
-        public static readonly string[] layerNames = { "Default", "TransparentFX", "Ignore Raycast", null, "Water", "UI",
-            null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null,
-            null, null, null, null, null, null, null, null };
+        public static readonly string[] layerNames =
+            new[] { "Default", "TransparentFX", "Ignore Raycast", null, "Water", "UI" }.Concat(new string[26]).ToArray();
         int value;
         public static implicit operator int(LayerMask mask) => mask.value;
         public static implicit operator LayerMask(int value) => new LayerMask { value = value };
