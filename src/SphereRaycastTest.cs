@@ -11,7 +11,7 @@ public class SphereRaycastTest : MonoBehaviour
     void Update()
     {
         Vector2 sphereCastPosition = new Vector2(transform.position.x, transform.position.y);
-        RaycastHit2D[] hits = Physics2D.CircleCastAll(sphereCastPosition, 10, new Vector2(1, 1));
+        RaycastHit2D[] hits = Physics2D.CircleCastAll(sphereCastPosition, 10, new Vector2(1, 1), 0f);
 
         if (hits.Length == 0)
         {
