@@ -65,7 +65,7 @@ namespace UnityEngine
 
         /// <summary>Every box that the moving circle touches, nearest first; with distance 0, those
         /// within radius of the origin.</summary>
-        public static RaycastHit2D[] CircleCastAll(Vector2 origin, float radius, Vector2 direction, float distance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers) =>
+        public static RaycastHit2D[] CircleCastAll(Vector2 origin, float radius, Vector2 direction, float distance, int layerMask = DefaultRaycastLayers) =>
             Cast(origin, radius, direction, distance, layerMask);
 
         static RaycastHit2D[] Cast(Vector2 origin, float radius, Vector2 direction, float distance, int layerMask)
