@@ -85,14 +85,14 @@ public class Enemy : Entity
         int chance = Random.Range(1, 40);
         if (chance == 3)
        {
-            GameObject shmugga = Instantiate(powerup, transform.position, transform.rotation);
-            shmugga.GetComponent<PowerUps>().speedPickUp = true;
+            GameObject droppedPowerUp = Instantiate(powerup, transform.position, transform.rotation);
+            droppedPowerUp.GetComponent<PowerUps>().speedPickUp = true;
        }
 
         if(chance == 2)
         {
-            GameObject shmugga = Instantiate(powerUp, transform.position, transform.rotation);
-            shmugga.GetComponent<PowerUps>().hpPickUp = true;
+            GameObject droppedPowerUp = Instantiate(powerUp, transform.position, transform.rotation);
+            droppedPowerUp.GetComponent<PowerUps>().hpPickUp = true;
         }
 
     }

@@ -47,8 +47,8 @@ public class EnemySpawner : MonoBehaviour
             // GetSpawnPoint writes the chosen point into the spawnLocation field; its return value
             // is not used.
             GetSpawnPoint(spawnPointGround, spawnLocation);
-            Mouse SpawnedMouse = Instantiate(mouseEnemy, spawnLocation, Quaternion.identity);
-            SpawnedMouse.EntityBasic(hpMouse, speedMouse, baseAtkMouse);
+            Mouse spawnedMouse = Instantiate(mouseEnemy, spawnLocation, Quaternion.identity);
+            spawnedMouse.EntityBasic(hpMouse, speedMouse, baseAtkMouse);
 
             GetSpawnPoint(spawnPointAir, spawnLocation);
             Bird spawnedBird = Instantiate(birdEnemy, spawnLocation, Quaternion.identity);

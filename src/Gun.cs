@@ -4,7 +4,7 @@ using UnityEngine;
 public class Gun : MonoBehaviour
 {
     public Rigidbody2D rigidbody;
-    private SpriteRenderer spriterederer;
+    private SpriteRenderer spriteRenderer;
     private Animator animator;
 
     private Collider2D collider;
@@ -25,7 +25,7 @@ public class Gun : MonoBehaviour
         enemyLayerMask = LayerMask.GetMask("Enemy");
         rigidbody = GetComponent<Rigidbody2D>();
         animator = GetComponent<Animator>();
-        spriterederer = GetComponent<SpriteRenderer>();
+        spriteRenderer = GetComponent<SpriteRenderer>();
         collider = GetComponent<Collider2D>();
         check = FindObjectOfType<InViewCheck>();
         player = FindFirstObjectByType<Worm>();
@@ -45,10 +45,10 @@ public class Gun : MonoBehaviour
         transform.rotation = Quaternion.Euler(0, 0, angle);
         // A negative parent x scale means the player faces left; both axes are set from Abs so
         // repeated frames never toggle the sign.
-        bool player1 = transform.parent.localScale.x < 0;
+        bool facingLeft = transform.parent.localScale.x < 0;
         Vector3 vectorScale = transform.localScale;
 
-        if (player1)
+        if (facingLeft)
         {
             vectorScale.y = Mathf.Abs(vectorScale.y) * -1;
         

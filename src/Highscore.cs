@@ -28,8 +28,8 @@ public class Highscore : MonoBehaviour
         text = GetComponent<Text>();
 
 
-        PlayerScore playerStuff = JsonUtility.FromJson<PlayerScore>(System.IO.File.ReadAllText(filePath));
-        text.text = playerStuff.score.ToString();
+        PlayerScore savedScore = JsonUtility.FromJson<PlayerScore>(System.IO.File.ReadAllText(filePath));
+        text.text = savedScore.score.ToString();
     }
 
 }

@@ -32,8 +32,8 @@ public class ShurikenWeapon : MonoBehaviour
                 // Each shuriken is placed up to 1.5 units right and 1 unit up so the volley
                 // spreads out.
                 float rngX = Random.Range(0f, 1.5f);
-                float rnyY = Random.Range(0f, 1f);
-                shuriken = Instantiate(shurikenPrefab, new Vector2(transform.position.x + rngX, transform.position.y + rnyY), transform.rotation);
+                float rngY = Random.Range(0f, 1f);
+                shuriken = Instantiate(shurikenPrefab, new Vector2(transform.position.x + rngX, transform.position.y + rngY), transform.rotation);
                 shuriken.ShootShuriken();
             }
             time = Time.time;
