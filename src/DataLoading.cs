@@ -11,7 +11,6 @@ public class DataLoading : MonoBehaviour
         // Reads the same file the score saver and high score display use; a missing file throws
         // here.
         string filePath = System.IO.Path.Combine(Application.persistentDataPath, "JSONFolder.txt");
-        string stringObject = System.IO.File.ReadAllText(filePath);
 
         PlayerScore playerInfo = JsonUtility.FromJson<PlayerScore>(System.IO.File.ReadAllText(filePath));
     }

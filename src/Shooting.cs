@@ -50,7 +50,6 @@ public class Shooting : MonoBehaviour
 
         ShootingMecanics newProjectile = Instantiate(shootingMecanic, bulletSpawnPosition.position, Quaternion.identity);
         Vector3 direction = transform.right;
-        Vector3 scale = transform.localScale;
 
         // transform.right is the direction Gun rotates toward the nearest enemy, so the projectile
         // faces its target; e.g. straight up gives 90 degrees.
